@@ -17,6 +17,8 @@ namespace UnityEngine
         public static readonly HashSet<string> buttonsDown = new HashSet<string>();
         public static bool anyKey;
         public static bool quit;
+        /// <summary>Told the name of each scene as it loads.</summary>
+        public static Action<string> sceneLoaded;
         public static int loadedLevel;
         public static string loadedScene => scenes[loadedLevel].name;
 
@@ -36,7 +38,7 @@ namespace UnityEngine
         public static void Reset()
         {
             scenes.Clear(); objects.Clear(); toWake.Clear(); toDestroy.Clear(); routines.Clear(); touching.Clear();
-            axes.Clear(); buttonsDown.Clear(); anyKey = quit = false; pendingLoad = null; frame = 0;
+            axes.Clear(); buttonsDown.Clear(); anyKey = quit = false; sceneLoaded = null; pendingLoad = null; frame = 0;
             Time.timeScale = 1; Time.time = Time.realtimeSinceStartup = 0;
             PlayerPrefs.values.Clear(); AudioSource.clipsPlayed.Clear(); GUI.boxes.Clear();
             Random.rng = new System.Random(1);
@@ -54,6 +56,7 @@ namespace UnityEngine
             loadedLevel = index;
             scenes[index].build();
             Wake();
+            sceneLoaded?.Invoke(scenes[index].name);
         }
 
         private static bool Kept(GameObject o) => o.keep || (o.transform.parent != null && Kept(o.transform.parent.gameObject));

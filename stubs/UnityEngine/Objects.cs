@@ -26,6 +26,9 @@ namespace UnityEngine
         public static void Destroy(Object obj) => Host.toDestroy.Add(obj);
         public static void DontDestroyOnLoad(Object obj) => ((obj as Component)?.gameObject ?? (GameObject)obj).keep = true;
         public static Object Instantiate(Object original) => Host.Instantiate(original);
+        public static T[] FindObjectsOfType<T>() where T : Component =>
+            Host.objects.Where(o => o != null && o.activeInHierarchy).SelectMany(o => o.components.OfType<T>()).ToArray();
+        public static T FindObjectOfType<T>() where T : Component => FindObjectsOfType<T>().FirstOrDefault();
     }
 
     public sealed class GameObject : Object
