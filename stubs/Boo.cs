@@ -19,8 +19,8 @@ namespace Boo.Lang.Runtime
         /// <summary>Negates a number, keeping its type.</summary>
         public static object InvokeUnaryOperator(string operatorName, object operand) => (operatorName, operand) switch
         {
-            ("op_UnaryNegation", float f) => -f,
-            ("op_UnaryNegation", int i) => -i,
+            ("op_UnaryNegation", float f) => (object)-f,
+            ("op_UnaryNegation", int i) => (object)-i,
             ("op_UnaryNegation", _) => -Convert.ToDouble(operand),
             _ => throw new NotSupportedException(operatorName),
         };
