@@ -272,7 +272,7 @@ public static class Scenes
         if (at.ContainsKey('L'))
         {
             var alarm = Make("Alarm", null, All('L').First().x, All('L').First().y);
-            alarm.Clips(("alarm_bloat", 1));
+            alarm.Clips(("alarm_bloat", 1)).playAutomatically = false;
             alarm.AddComponent<Renderer>();
             Particles("Alarm Wave", alarm.transform);
             alarm.With<AlarmAnimationController>(a => { a.activatedMat = new Material { name = "alarm on" }; a.deactivatedMat = new Material { name = "alarm off" }; });
@@ -312,7 +312,8 @@ public static class Scenes
             f.topRightAnchor = new Vector2(rows[0].Length - 5, rows.Length - 4);
         });
         camera.AddComponent<CameraClampAspect>();
-        camera.AddComponent<Oblique>();
+        // The shear is cancelled at the floor, ten units in front of the camera.
+        camera.With<Oblique>(o => o.zOffset = -10);
         var hud = camera.AddComponent<HUD>();
         foreach (var f in typeof(HUD).GetFields().Where(f => f.FieldType == typeof(Texture2D))) f.SetValue(hud, Blank());
 

@@ -198,6 +198,9 @@ namespace UnityEngine
     public class Animation : Behaviour
     {
         private Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
+        /// <summary>Plays the first clip before the object's first Update.</summary>
+        public bool playAutomatically = true;
+        private bool ticked;
 
         public AnimationState this[string clip]
         {
@@ -227,6 +230,12 @@ namespace UnityEngine
         }
         public void Sample() { }
 
+        internal void Begin()
+        {
+            if (!ticked && playAutomatically) Play();
+            ticked = true;
+        }
+
         internal void Tick()
         {
             foreach (var s in states.Values.Where(s => s.enabled))
@@ -236,8 +245,10 @@ namespace UnityEngine
             }
         }
 
-        internal override void Copied() =>
-            states = states.ToDictionary(kv => kv.Key, kv => new AnimationState { enabled = kv.Value.enabled, speed = kv.Value.speed, time = kv.Value.time, length = kv.Value.length });
+        internal override void Copied() => states = states.ToDictionary(kv => kv.Key, kv => new AnimationState
+        {
+            enabled = kv.Value.enabled, speed = kv.Value.speed, time = kv.Value.time, length = kv.Value.length,
+        });
     }
 
     /// <summary>A box of the given size centred on the transform's position.</summary>

@@ -97,6 +97,7 @@ namespace UnityEngine
             Time.time += Time.deltaTime;
             Time.realtimeSinceStartup += frameTime;
             Wake();
+            foreach (var a in Object.FindObjectsOfType<Animation>()) a.Begin();
             foreach (var b in Live().Where(b => b.enabled && !b.started).ToList())
             {
                 b.started = true;
@@ -105,7 +106,7 @@ namespace UnityEngine
             Triggers();
             foreach (var b in Live()) if (b.enabled && b.started && b != null) Call(b, "Update");
             foreach (var r in routines.ToList()) if (r.startFrame < frame) Resume(r);
-            foreach (var o in objects.ToList()) o.animation?.Tick();
+            foreach (var a in Object.FindObjectsOfType<Animation>()) a.Tick();
             foreach (var b in Live()) if (b.enabled && b.started && b != null) Call(b, "LateUpdate");
             GUI.boxes.Clear();
             foreach (var b in Live()) if (b.enabled && b.started && b != null) Call(b, "OnGUI");

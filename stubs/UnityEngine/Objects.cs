@@ -89,6 +89,7 @@ namespace UnityEngine
         public string tag => gameObject.tag;
         public Component GetComponent(Type type) => gameObject.GetComponent(type);
         public Component GetComponent(string type) => gameObject.GetComponent(type);
+        public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
         public void SendMessage(string methodName, object value = null) => gameObject.SendMessage(methodName, value);
         public Animation animation => gameObject.animation;
         public Renderer renderer => gameObject.renderer;
