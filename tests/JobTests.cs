@@ -187,7 +187,11 @@ public class JobTests
     {
         Play.Level();
         var hunter = Play.Get<TestZombie>("Hunter");
-        // The player is placed in the hunter's row at once, since driving there takes long.
+        // The player is placed at once, since driving there takes long: first behind the wall that
+        // ends the hunter's row, then in the row ahead of it.
+        Play.Find("Player").transform.position = new Vector3(13, 3, 0);
+        Program.Step('.');
+        Assert.Equal(1, hunter.speed);
         Play.Find("Player").transform.position = new Vector3(10, 3, 0);
         Program.Step('.');
         Assert.Equal(2.5f, hunter.speed);
@@ -314,6 +318,7 @@ public class JobTests
         Program.Steps("..");
         Assert.Equal(3, PlayerController._this.speed);
         Assert.False(PlayerController._this.isOnSlow());
+        Assert.Equal("Level1", Host.loadedScene);
     }
 
     [Fact]
@@ -395,6 +400,8 @@ public class JobTests
             Assert.Equal(4 * (16f / 9) / (4f / 3), camera.orthographicSize, 3);
         }
         finally { Screen.SetResolution(1280, 720, false); }
+        Host.Frame();
+        Assert.Equal(4, camera.orthographicSize);
         camera.GetComponent<Oblique>().enabled = false;
         Assert.Equal(0, camera.projectionMatrix[0, 2]);
     }

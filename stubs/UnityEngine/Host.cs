@@ -37,7 +37,8 @@ namespace UnityEngine
         /// <summary>Forgets every scene, object and setting, for a fresh start.</summary>
         public static void Reset()
         {
-            scenes.Clear(); objects.Clear(); toWake.Clear(); toDestroy.Clear(); routines.Clear(); touching.Clear();
+            foreach (var o in objects.ToList()) Remove(o);
+            scenes.Clear(); toWake.Clear(); toDestroy.Clear(); routines.Clear(); touching.Clear();
             axes.Clear(); buttonsDown.Clear(); anyKey = quit = false; sceneLoaded = null; pendingLoad = null; frame = 0;
             Time.timeScale = 1; Time.time = Time.realtimeSinceStartup = 0;
             PlayerPrefs.values.Clear(); AudioSource.clipsPlayed.Clear(); GUI.boxes.Clear();
