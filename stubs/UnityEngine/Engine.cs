@@ -173,9 +173,8 @@ namespace UnityEngine
     {
         /// <summary>Every clip played by PlayClipAtPoint, in order.</summary>
         public static readonly List<AudioClip> clipsPlayed = new List<AudioClip>();
-        public bool isPlaying { get; private set; }
-        public void Play() => isPlaying = true;
-        public void Pause() => isPlaying = false;
+        public void Play() { }
+        public void Pause() { }
         public static void PlayClipAtPoint(AudioClip clip, Vector3 position) => clipsPlayed.Add(clip);
     }
 

@@ -84,7 +84,7 @@ namespace UnityEngine
         }
 
         private static IEnumerable<MonoBehaviour> Live() =>
-            objects.ToList().Where(o => o != null && o.activeInHierarchy)
+            objects.ToList().Where(o => o != null)
                 .SelectMany(o => o.components.OfType<MonoBehaviour>().ToList());
 
         /// <summary>
@@ -133,8 +133,7 @@ namespace UnityEngine
         /// <summary>Box colliders overlapping this frame: Enter when they meet, Stay each frame, Exit when they part.</summary>
         private static void Triggers()
         {
-            var colliders = objects.Where(o => o.activeInHierarchy)
-                .SelectMany(o => o.components.OfType<Collider2D>()).Where(c => c.enabled).ToList();
+            var colliders = Object.FindObjectsOfType<Collider2D>().Where(c => c.enabled).ToList();
             var now = new HashSet<(Collider2D, Collider2D)>();
             for (int i = 0; i < colliders.Count; i++)
                 for (int j = i + 1; j < colliders.Count; j++)
@@ -228,7 +227,7 @@ namespace UnityEngine
 
         private static GameObject CopyTree(GameObject source, Transform parent, Dictionary<Object, Object> map, List<Component> copies)
         {
-            var copy = new GameObject(source.name) { tag = source.tag, active = source.active };
+            var copy = new GameObject(source.name) { tag = source.tag };
             map[source] = copy;
             map[source.transform] = copy.transform;
             copy.transform.parent = parent;

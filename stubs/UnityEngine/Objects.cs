@@ -27,7 +27,7 @@ namespace UnityEngine
         public static void DontDestroyOnLoad(Object obj) => ((obj as Component)?.gameObject ?? (GameObject)obj).keep = true;
         public static Object Instantiate(Object original) => Host.Instantiate(original);
         public static T[] FindObjectsOfType<T>() where T : Component =>
-            Host.objects.Where(o => o != null && o.activeInHierarchy).SelectMany(o => o.components.OfType<T>()).ToArray();
+            Host.objects.Where(o => o != null).SelectMany(o => o.components.OfType<T>()).ToArray();
         public static T FindObjectOfType<T>() where T : Component => FindObjectsOfType<T>().FirstOrDefault();
     }
 
@@ -36,7 +36,7 @@ namespace UnityEngine
         public string tag = "Untagged";
         public Transform transform;
         internal readonly List<Component> components = new List<Component>();
-        internal bool keep, active = true;
+        internal bool keep;
 
         public GameObject(string name)
         {
@@ -44,10 +44,6 @@ namespace UnityEngine
             transform = AddComponent<Transform>();
             Host.objects.Add(this);
         }
-
-        public bool activeSelf => active;
-        public bool activeInHierarchy => active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
-        public void SetActive(bool value) => active = value;
 
         public Component AddComponent(Type type)
         {
@@ -64,7 +60,7 @@ namespace UnityEngine
         public T GetComponent<T>() where T : Component => (T)GetComponent(typeof(T));
 
         public static GameObject[] FindGameObjectsWithTag(string tag) =>
-            Host.objects.Where(o => o.tag == tag && o != null && o.activeInHierarchy).ToArray();
+            Host.objects.Where(o => o.tag == tag && o != null).ToArray();
 
         /// <summary>
         /// Calls the named method, of any visibility, on each MonoBehaviour of this object; one that
@@ -86,7 +82,6 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
-        public string tag => gameObject.tag;
         public Component GetComponent(Type type) => gameObject.GetComponent(type);
         public Component GetComponent(string type) => gameObject.GetComponent(type);
         public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
