@@ -83,10 +83,6 @@ namespace UnityEngine
             }
         }
 
-        private static IEnumerable<MonoBehaviour> Live() =>
-            objects.ToList().Where(o => o != null)
-                .SelectMany(o => o.components.OfType<MonoBehaviour>().ToList());
-
         /// <summary>
         /// One frame: Start, trigger messages, Update, coroutines, animations, LateUpdate, OnGUI, then
         /// pending destroys and a pending level load.
@@ -99,18 +95,18 @@ namespace UnityEngine
             Time.realtimeSinceStartup += frameTime;
             Wake();
             foreach (var a in Object.FindObjectsOfType<Animation>()) a.Begin();
-            foreach (var b in Live().Where(b => b.enabled && !b.started).ToList())
+            foreach (var b in Object.FindObjectsOfType<MonoBehaviour>().Where(b => b.enabled && !b.started))
             {
                 b.started = true;
                 Call(b, "Start");
             }
             Triggers();
-            foreach (var b in Live()) if (b.enabled && b.started && b != null) Call(b, "Update");
+            Each("Update");
             foreach (var r in routines.ToList()) if (r.startFrame < frame) Resume(r);
             foreach (var a in Object.FindObjectsOfType<Animation>()) a.Tick();
-            foreach (var b in Live()) if (b.enabled && b.started && b != null) Call(b, "LateUpdate");
+            Each("LateUpdate");
             GUI.boxes.Clear();
-            foreach (var b in Live()) if (b.enabled && b.started && b != null) Call(b, "OnGUI");
+            Each("OnGUI");
             foreach (var o in toDestroy.ToList()) Remove((o as Component)?.gameObject ?? (GameObject)o);
             toDestroy.Clear();
             buttonsDown.Clear();
@@ -119,6 +115,13 @@ namespace UnityEngine
                 pendingLoad = null;
                 Load(next);
             }
+        }
+
+        /// <summary>Calls the method on each started, enabled behaviour that is still there.</summary>
+        private static void Each(string method)
+        {
+            foreach (var b in Object.FindObjectsOfType<MonoBehaviour>())
+                if (b.enabled && b.started && b != null) Call(b, method);
         }
 
         private static void Remove(GameObject o)
