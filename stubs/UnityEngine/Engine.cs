@@ -199,7 +199,7 @@ namespace UnityEngine
         private Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
         /// <summary>Plays the first clip before the object's first Update.</summary>
         public bool playAutomatically = true;
-        private bool ticked;
+        private bool begun;
 
         public AnimationState this[string clip]
         {
@@ -231,8 +231,8 @@ namespace UnityEngine
 
         internal void Begin()
         {
-            if (!ticked && playAutomatically) Play();
-            ticked = true;
+            if (!begun && playAutomatically) Play();
+            begun = true;
         }
 
         internal void Tick()
