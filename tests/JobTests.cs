@@ -98,7 +98,7 @@ public class JobTests
         Program.Steps("sv....");
         Assert.Equal(1, levels.selected);
         Assert.Equal(100 + levels.scrollspace, rect.offsetMax.y, 0);
-        LevelHandler._this.progress = 0;
+        // With no saved progress, only the first entry is open.
         Program.Steps("s.");
         Assert.Equal("Menu", Host.loadedScene);
         Program.Steps("b");
@@ -253,6 +253,8 @@ public class JobTests
     public void J14_AntidoteTurnsAZombieIntoASurvivorAndWithoutItAZombieKills()
     {
         Play.Level(handler: true);
+        Play.Get<ZombieTrigger>("Zombie").OnTriggerEnter2D(Play.Get<Collider2D>("Hunter"));
+        Assert.NotNull(Play.Find("Hunter"));
         Program.Steps(">...k.......v<.....v...<.");
         Assert.True(Player._this.hasAntidote());
         Program.Steps(".....");

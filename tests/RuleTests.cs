@@ -90,6 +90,8 @@ public class RuleTests
         Assert.Equal(2, handler.current);
         Assert.Equal(5, handler.progress);
         Assert.Equal(1, PlayerPrefs.GetInt("progress"));
+        handler.Awake();
+        Assert.Equal(1, handler.progress);
     }
 
     [Fact]

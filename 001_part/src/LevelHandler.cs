@@ -19,9 +19,9 @@ public class LevelHandler : UnityEngine.MonoBehaviour
     {
         _this = this;
         if (UnityEngine.PlayerPrefs.HasKey("progress"))
-            progress = 99;
+            progress = UnityEngine.PlayerPrefs.GetInt("progress");
         else
-            progress = 99;
+            progress = 0;
 
         UnityEngine.Object.DontDestroyOnLoad(gameObject);
     }

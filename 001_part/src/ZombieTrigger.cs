@@ -8,7 +8,7 @@ public class ZombieTrigger : MonoBehaviour
     public ParticleSystem poofParticle;
     public virtual void OnTriggerEnter2D(Collider2D other)
     {
-        if (other.gameObject.name == "Player" || ((FollowMovement)other.GetComponent(typeof(FollowMovement))).enabled)
+        if (other.gameObject.name == "Player" || (other.GetComponent(typeof(FollowMovement)) != null && ((FollowMovement)other.GetComponent(typeof(FollowMovement))).enabled))
             if (Player._this.hasAntidote())
             {
                 GameObject chainChunk = (GameObject)Instantiate(survivorPrefab);
