@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class CameraClampAspect : UnityEngine.MonoBehaviour
@@ -31,7 +30,7 @@ public class CameraClampAspect : UnityEngine.MonoBehaviour
     {
         lastWidth = UnityEngine.Screen.width;
         lastHeight = UnityEngine.Screen.height;
-        float num = ((float) Boo.Lang.Runtime.RuntimeServices.ToDouble(((object) (UnityScript.Lang.UnityBuiltins.parseFloat(UnityEngine.Screen.width) / UnityEngine.Screen.height))));
+        float num = (float)UnityEngine.Screen.width / UnityEngine.Screen.height;
         float num2 = (aspectW / aspectH);
         // Example: a 16:9 target on a 4:3 screen gives 1.778 / 1.333 = 1.333, so the size grows by
         // a third to keep the full width visible; screens as wide or wider keep stdSize.

@@ -1,7 +1,5 @@
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
-using UnityScript.Lang;
 
 [Serializable]
 public class Player : UnityEngine.MonoBehaviour
@@ -60,14 +58,15 @@ public class Player : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual IEnumerator gotAntidote(object args)
     {
+        var values = (float[])args;
         float passedT = 0;
         music.Pause();
         saa.Play();
         antidoteParticle.Play();
         _this.SendMessage("playBoostAnimation");
         superAntidote = true;
-        gameObject.SendMessage("addSpeed", Boo.Lang.Runtime.RuntimeServices.GetSlice(args, string.Empty, new object[] { 0 }));
-        while (Boo.Lang.Runtime.RuntimeServices.ToBool(Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_LessThan", (object)passedT, Boo.Lang.Runtime.RuntimeServices.GetSlice(args, string.Empty, new object[] { 1 }))))
+        gameObject.SendMessage("addSpeed", values[0]);
+        while (passedT < values[1])
         {
             // Uses scaled deltaTime, so the boost pauses with timeScale.
             passedT = passedT + UnityEngine.Time.deltaTime;
@@ -75,7 +74,7 @@ public class Player : UnityEngine.MonoBehaviour
         }
         saa.Pause();
         music.Play();
-        gameObject.SendMessage("addSpeed", Boo.Lang.Runtime.RuntimeServices.InvokeUnaryOperator("op_UnaryNegation", Boo.Lang.Runtime.RuntimeServices.GetSlice(args, string.Empty, new object[] { 0 })));
+        gameObject.SendMessage("addSpeed", -values[0]);
         superAntidote = false;
         antidoteParticle.Stop();
     }
@@ -111,14 +110,14 @@ public class Player : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual IEnumerator lose()
     {
-        if (Boo.Lang.Runtime.RuntimeServices.ToBool(UnityScript.Lang.UnityRuntimeServices.GetProperty(gameObject.GetComponent("PlayerController"), "enabled")))
+        if (((PlayerController)gameObject.GetComponent("PlayerController")).enabled)
         {
             // Time is frozen, so the spin is timed with real time: about 1000 degrees per second
             // for one real second.
             UnityEngine.Time.timeScale = 0;
             float testVal = UnityEngine.Time.realtimeSinceStartup;
             float passedT = 0;
-            Boo.Lang.Runtime.RuntimeServices.SetProperty(gameObject.GetComponent("PlayerController"), "enabled", false);
+            ((PlayerController)gameObject.GetComponent("PlayerController")).enabled = false;
             while (passedT < 1)
             {
                 float realtimeSinceStartup = UnityEngine.Time.realtimeSinceStartup;
@@ -139,11 +138,11 @@ public class Player : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual IEnumerator win()
     {
-        if (Boo.Lang.Runtime.RuntimeServices.ToBool(UnityScript.Lang.UnityRuntimeServices.GetProperty(gameObject.GetComponent("PlayerController"), "enabled")))
+        if (((PlayerController)gameObject.GetComponent("PlayerController")).enabled)
         {
             float testVal = UnityEngine.Time.realtimeSinceStartup;
             float passedT = 0;
-            Boo.Lang.Runtime.RuntimeServices.SetProperty(gameObject.GetComponent("PlayerController"), "enabled", false);
+            ((PlayerController)gameObject.GetComponent("PlayerController")).enabled = false;
             hero.animation.CrossFade("Win", 0.2f);
             while (passedT < 1)
             {
