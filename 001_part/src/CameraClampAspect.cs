@@ -30,11 +30,11 @@ public class CameraClampAspect : UnityEngine.MonoBehaviour
     {
         lastWidth = UnityEngine.Screen.width;
         lastHeight = UnityEngine.Screen.height;
-        float num = (float)UnityEngine.Screen.width / UnityEngine.Screen.height;
-        float num2 = (aspectW / aspectH);
+        float screenAspect = (float)UnityEngine.Screen.width / UnityEngine.Screen.height;
+        float targetAspect = (aspectW / aspectH);
         // Example: a 16:9 target on a 4:3 screen gives 1.778 / 1.333 = 1.333, so the size grows by
         // a third to keep the full width visible; screens as wide or wider keep stdSize.
-        float num3 = (num2 / num);
-        gameObject.camera.orthographicSize = ((num3 <= 1) ? stdSize : (stdSize * num3));
+        float scale = (targetAspect / screenAspect);
+        gameObject.camera.orthographicSize = ((scale <= 1) ? stdSize : (stdSize * scale));
     }
 }

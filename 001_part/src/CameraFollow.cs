@@ -14,26 +14,26 @@ public class CameraFollow : UnityEngine.MonoBehaviour
     public virtual void LateUpdate()
     {
         // The goal point is the target held inside the anchor box, each axis clamped on its own.
-        UnityEngine.Vector3 position = target.position;
-        if (!(position.x >= bottomLeftAnchor.x))
-            position.x = bottomLeftAnchor.x;
-        else if (!(position.x <= topRightAnchor.x))
-            position.x = topRightAnchor.x;
+        UnityEngine.Vector3 goal = target.position;
+        if (goal.x < bottomLeftAnchor.x)
+            goal.x = bottomLeftAnchor.x;
+        else if (goal.x > topRightAnchor.x)
+            goal.x = topRightAnchor.x;
 
-        if (!(position.y >= bottomLeftAnchor.y))
-            position.y = bottomLeftAnchor.y;
-        else if (!(position.y <= topRightAnchor.y))
-            position.y = topRightAnchor.y;
+        if (goal.y < bottomLeftAnchor.y)
+            goal.y = bottomLeftAnchor.y;
+        else if (goal.y > topRightAnchor.y)
+            goal.y = topRightAnchor.y;
 
         // Lerp clamps its factor to [0,1], so damping * deltaTime of 1 or more snaps straight to
         // the goal. Example: damping 5 at 60 fps closes about 8% of the gap per frame.
-        float num = UnityEngine.Mathf.Lerp(transform.position.x, position.x, (damping * UnityEngine.Time.deltaTime));
+        float x = UnityEngine.Mathf.Lerp(transform.position.x, goal.x, (damping * UnityEngine.Time.deltaTime));
         UnityEngine.Vector3 vector = transform.position;
-        vector.x = num;
+        vector.x = x;
         transform.position = vector;
-        float x = UnityEngine.Mathf.Lerp(transform.position.y, position.y, (damping * UnityEngine.Time.deltaTime));
+        float y = UnityEngine.Mathf.Lerp(transform.position.y, goal.y, (damping * UnityEngine.Time.deltaTime));
         UnityEngine.Vector3 vector2 = transform.position;
-        vector2.y = x;
+        vector2.y = y;
         transform.position = vector2;
     }
 }

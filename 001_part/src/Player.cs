@@ -88,7 +88,7 @@ public class Player : UnityEngine.MonoBehaviour
     public virtual void addOxygen(float amt)
     {
         oxygen = oxygen + amt;
-        if (!(oxygen <= 1))
+        if (oxygen > 1)
             oxygen = 1;
     }
 
@@ -96,9 +96,9 @@ public class Player : UnityEngine.MonoBehaviour
     {
         // contamination is a rate per second; negative values drain oxygen.
         oxygen = oxygen + contamination * UnityEngine.Time.deltaTime;
-        if (!(oxygen < 1))
+        if (oxygen >= 1)
             oxygen = 1;
-        else if (!(oxygen > 0))
+        else if (oxygen <= 0)
             StartCoroutine_Auto(lose());
     }
 
@@ -115,16 +115,16 @@ public class Player : UnityEngine.MonoBehaviour
             // Time is frozen, so the spin is timed with real time: about 1000 degrees per second
             // for one real second.
             UnityEngine.Time.timeScale = 0;
-            float testVal = UnityEngine.Time.realtimeSinceStartup;
+            float lastTime = UnityEngine.Time.realtimeSinceStartup;
             float passedT = 0;
             ((PlayerController)gameObject.GetComponent("PlayerController")).enabled = false;
             while (passedT < 1)
             {
-                float realtimeSinceStartup = UnityEngine.Time.realtimeSinceStartup;
-                float num = (realtimeSinceStartup - testVal);
-                gameObject.transform.Rotate((UnityEngine.Vector3.back * 1000) * num);
-                passedT = passedT + num;
-                testVal = realtimeSinceStartup;
+                float now = UnityEngine.Time.realtimeSinceStartup;
+                float elapsed = (now - lastTime);
+                gameObject.transform.Rotate((UnityEngine.Vector3.back * 1000) * elapsed);
+                passedT = passedT + elapsed;
+                lastTime = now;
                 yield return null;
             }
             // timeScale is restored before loading so the next scene does not start frozen.
@@ -140,16 +140,16 @@ public class Player : UnityEngine.MonoBehaviour
     {
         if (((PlayerController)gameObject.GetComponent("PlayerController")).enabled)
         {
-            float testVal = UnityEngine.Time.realtimeSinceStartup;
+            float lastTime = UnityEngine.Time.realtimeSinceStartup;
             float passedT = 0;
             ((PlayerController)gameObject.GetComponent("PlayerController")).enabled = false;
             hero.animation.CrossFade("Win", 0.2f);
             while (passedT < 1)
             {
-                float realtimeSinceStartup = UnityEngine.Time.realtimeSinceStartup;
-                float num = (realtimeSinceStartup - testVal);
-                passedT = passedT + num;
-                testVal = realtimeSinceStartup;
+                float now = UnityEngine.Time.realtimeSinceStartup;
+                float elapsed = (now - lastTime);
+                passedT = passedT + elapsed;
+                lastTime = now;
                 yield return null;
             }
             LevelHandler.onWin();
