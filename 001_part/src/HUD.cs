@@ -148,17 +148,17 @@ public class HUD : UnityEngine.MonoBehaviour
     {
         // Oxygen bar is half the screen high and a sixth of that wide. Screen.height / 2 is
         // integer division before the float conversion.
-        float num = (UnityEngine.Screen.height / 2);
-        float num2 = (num / 6);
-        UnityEngine.GUI.BeginGroup(new UnityEngine.Rect(10, 10, num2, num));
-        UnityEngine.GUI.Box(new UnityEngine.Rect(0, 0, num2, num), UnityEngine.GUIContent.none, backgroundStyle);
-        // Example: height 800 gives a 400 px bar; oxygen 0.25 gives num3 = 300, so the inner group
-        // starts at y 300 and is 100 high.
-        float num3 = (num - (num * Player._this.oxygen));
-        UnityEngine.GUI.BeginGroup(new UnityEngine.Rect(0, num3, num2, (num * Player._this.oxygen)));
-        // Drawn at -num3 inside the clipped group so the full-size texture is cropped from the
-        // top, not squashed.
-        UnityEngine.GUI.Box(new UnityEngine.Rect(0, -num3, num2, num), UnityEngine.GUIContent.none, oxygenStyle);
+        float height = (UnityEngine.Screen.height / 2);
+        float width = (height / 6);
+        UnityEngine.GUI.BeginGroup(new UnityEngine.Rect(10, 10, width, height));
+        UnityEngine.GUI.Box(new UnityEngine.Rect(0, 0, width, height), UnityEngine.GUIContent.none, backgroundStyle);
+        // Example: screen height 800 gives a 400 px bar; oxygen 0.25 gives emptyHeight = 300, so the
+        // inner group starts at y 300 and is 100 high.
+        float emptyHeight = (height - (height * Player._this.oxygen));
+        UnityEngine.GUI.BeginGroup(new UnityEngine.Rect(0, emptyHeight, width, (height * Player._this.oxygen)));
+        // Drawn at -emptyHeight inside the clipped group so the full-size texture is cropped from
+        // the top, not squashed.
+        UnityEngine.GUI.Box(new UnityEngine.Rect(0, -emptyHeight, width, height), UnityEngine.GUIContent.none, oxygenStyle);
         UnityEngine.GUI.EndGroup();
         UnityEngine.GUI.EndGroup();
         // Damage overlay fades in or out at a rate of 3 per second while in a cloud.
@@ -168,117 +168,114 @@ public class HUD : UnityEngine.MonoBehaviour
             damageIndicatorAlpha = UnityEngine.Mathf.Lerp(damageIndicatorAlpha, 0, (UnityEngine.Time.deltaTime * 3));
 
         // Pulse in [0,1] from real time, so it keeps pulsing while timeScale is 0.
-        float num4 = ((1 + UnityEngine.Mathf.Sin((UnityEngine.Time.realtimeSinceStartup * 4))) / 2);
-        // num5 runs in opposite phase to num4, and both are scaled to at most 10%.
-        float num5 = ((1 - num4) * 0.1f);
-        num4 *= 0.1f;
-        num = (UnityEngine.Screen.height / 8);
-        num2 = num;
-        float num6 = (num2 * num4);
-        float num7 = (num * num5);
+        float pulse = ((1 + UnityEngine.Mathf.Sin((UnityEngine.Time.realtimeSinceStartup * 4))) / 2);
+        // counterPulse runs in opposite phase to pulse, and both are scaled to at most 10%.
+        float counterPulse = ((1 - pulse) * 0.1f);
+        pulse *= 0.1f;
+        height = (UnityEngine.Screen.height / 8);
+        width = height;
+        float widthShrink = (width * pulse);
+        float heightShrink = (height * counterPulse);
         // Shrunk by up to 10% and offset by half the shrink so the indicator stays centred beside
         // the oxygen bar.
-        float num8 = (num2 + 20 + (num6 / 2));
-        float num9 = (10 + (num7 / 2));
-        float a = damageIndicatorAlpha;
+        float x = (width + 20 + (widthShrink / 2));
+        float y = (10 + (heightShrink / 2));
         // Alpha is applied only for the damage box and reset to 1 at once so later HUD elements
         // draw opaque.
         UnityEngine.Color color = UnityEngine.GUI.color;
-        color.a = a;
+        color.a = damageIndicatorAlpha;
         UnityEngine.GUI.color = color;
-        UnityEngine.GUI.Box(new UnityEngine.Rect(num8, num9, (num2 - num6), (num - num7)), UnityEngine.GUIContent.none, damageIndicatorStyle);
+        UnityEngine.GUI.Box(new UnityEngine.Rect(x, y, (width - widthShrink), (height - heightShrink)), UnityEngine.GUIContent.none, damageIndicatorStyle);
         UnityEngine.Color color2 = UnityEngine.GUI.color;
         color2.a = 1;
         UnityEngine.GUI.color = color2;
-        num = (UnityEngine.Screen.height / 8);
+        height = (UnityEngine.Screen.height / 8);
         // Icon width keeps the shopping texture's aspect; every objective icon is sized by it.
-        num2 = ((num / objShoppingTextureFull.height) * objShoppingTextureFull.width);
+        width = ((height / objShoppingTextureFull.height) * objShoppingTextureFull.width);
         // Completion and appearance arrays are read in parallel by index; a null completion entry
         // shows the Full icon, anything else the Empty one.
-        int num12 = ObjectiveCollect._this.getCompletion().Length;
+        int objectiveCount = ObjectiveCollect._this.getCompletion().Length;
         // Icons stack downward from the top-right corner, one row per objective.
-        UnityEngine.GUI.BeginGroup(new UnityEngine.Rect((UnityEngine.Screen.width - num2 - 20), 20, num2, (num * num12)));
-        for (int i = 0; i < num12; i++)
+        UnityEngine.GUI.BeginGroup(new UnityEngine.Rect((UnityEngine.Screen.width - width - 20), 20, width, (height * objectiveCount)));
+        for (int i = 0; i < objectiveCount; i++)
         {
-            UnityEngine.GUIStyle gUIStyle = null;
+            UnityEngine.GUIStyle style = null;
             if (ObjectiveCollect._this.getAppearances()[i] == "ShoppingBag")
-                gUIStyle = (ObjectiveCollect._this.getCompletion()[i] == null) ? objShoppingStyleFull : objShoppingStyleEmpty;
+                style = (ObjectiveCollect._this.getCompletion()[i] == null) ? objShoppingStyleFull : objShoppingStyleEmpty;
             else if (ObjectiveCollect._this.getAppearances()[i] == "MediPack")
-                gUIStyle = (ObjectiveCollect._this.getCompletion()[i] == null) ? objMedipackStyleFull : objMedipackStyleEmpty;
+                style = (ObjectiveCollect._this.getCompletion()[i] == null) ? objMedipackStyleFull : objMedipackStyleEmpty;
             else if (ObjectiveCollect._this.getAppearances()[i] == "SurvivorM")
-                gUIStyle = (ObjectiveCollect._this.getCompletion()[i] == null) ? objHumanMStyleFull : objHumanMStyleEmpty;
+                style = (ObjectiveCollect._this.getCompletion()[i] == null) ? objHumanMStyleFull : objHumanMStyleEmpty;
             else if (ObjectiveCollect._this.getAppearances()[i] == "SurvivorF")
-                gUIStyle = (ObjectiveCollect._this.getCompletion()[i] == null) ? objHumanFStyleFull : objHumanFStyleEmpty;
+                style = (ObjectiveCollect._this.getCompletion()[i] == null) ? objHumanFStyleFull : objHumanFStyleEmpty;
             else if (ObjectiveCollect._this.getAppearances()[i] == "SurvivorM2")
-                gUIStyle = (ObjectiveCollect._this.getCompletion()[i] == null) ? objHumanM2StyleFull : objHumanM2StyleEmpty;
+                style = (ObjectiveCollect._this.getCompletion()[i] == null) ? objHumanM2StyleFull : objHumanM2StyleEmpty;
             else if (ObjectiveCollect._this.getAppearances()[i] == "SurvivorF2")
-                gUIStyle = (ObjectiveCollect._this.getCompletion()[i] == null) ? objHumanF2StyleFull : objHumanF2StyleEmpty;
+                style = (ObjectiveCollect._this.getCompletion()[i] == null) ? objHumanF2StyleFull : objHumanF2StyleEmpty;
             else if (ObjectiveCollect._this.getAppearances()[i] == "Cat")
-                gUIStyle = (ObjectiveCollect._this.getCompletion()[i] == null) ? objCatStyleFull : objCatStyleEmpty;
+                style = (ObjectiveCollect._this.getCompletion()[i] == null) ? objCatStyleFull : objCatStyleEmpty;
             else if (ObjectiveCollect._this.getAppearances()[i] == "Dog")
-                gUIStyle = (ObjectiveCollect._this.getCompletion()[i] == null) ? objDogStyleFull : objDogStyleEmpty;
+                style = (ObjectiveCollect._this.getCompletion()[i] == null) ? objDogStyleFull : objDogStyleEmpty;
 
-            UnityEngine.GUI.Box(new UnityEngine.Rect(0, (num * i), num2, num), UnityEngine.GUIContent.none, gUIStyle);
+            UnityEngine.GUI.Box(new UnityEngine.Rect(0, (height * i), width, height), UnityEngine.GUIContent.none, style);
         }
         UnityEngine.GUI.EndGroup();
         // Arrows are a square a fourteenth of the screen high; the halves keep them fully on
         // screen.
-        num = (UnityEngine.Screen.height / 14);
-        num2 = num;
-        float num13 = (num * 0.5f);
-        float num14 = (num2 * 0.5f);
-        drawArrows(medi, num, num2, num13, num14, arrowMediStyle);
-        drawArrows(supply, num, num2, num13, num14, arrowSupplyStyle);
-        drawArrows(humanM, num, num2, num13, num14, arrowHumanMStyle);
-        drawArrows(humanF, num, num2, num13, num14, arrowHumanFStyle);
-        drawArrows(humanM2, num, num2, num13, num14, arrowHumanM2Style);
-        drawArrows(humanF2, num, num2, num13, num14, arrowHumanF2Style);
-        drawArrows(cat, num, num2, num13, num14, arrowCatStyle);
-        drawArrows(dog, num, num2, num13, num14, arrowDogStyle);
+        height = (UnityEngine.Screen.height / 14);
+        width = height;
+        float halfHeight = (height * 0.5f);
+        float halfWidth = (width * 0.5f);
+        drawArrows(medi, height, width, halfHeight, halfWidth, arrowMediStyle);
+        drawArrows(supply, height, width, halfHeight, halfWidth, arrowSupplyStyle);
+        drawArrows(humanM, height, width, halfHeight, halfWidth, arrowHumanMStyle);
+        drawArrows(humanF, height, width, halfHeight, halfWidth, arrowHumanFStyle);
+        drawArrows(humanM2, height, width, halfHeight, halfWidth, arrowHumanM2Style);
+        drawArrows(humanF2, height, width, halfHeight, halfWidth, arrowHumanF2Style);
+        drawArrows(cat, height, width, halfHeight, halfWidth, arrowCatStyle);
+        drawArrows(dog, height, width, halfHeight, halfWidth, arrowDogStyle);
         // Exit arrows appear only once all objectives are complete.
         if (ObjectiveCollect._this.isComplete())
-            drawArrows(exits, num, num2, num13, num14, arrowExitStyle);
+            drawArrows(exits, height, width, halfHeight, halfWidth, arrowExitStyle);
     }
 
     /// <summary>
     /// Draws an arrow only for targets off screen: the point is clamped to the screen edge and
     /// drawn only if clamping happened.
     /// </summary>
-    public virtual void drawArrows(UnityEngine.GameObject[] list, float h, float w, float hh, float hw, UnityEngine.GUIStyle style)
+    public virtual void drawArrows(UnityEngine.GameObject[] targets, float height, float width, float halfHeight, float halfWidth, UnityEngine.GUIStyle style)
     {
-        UnityEngine.GameObject[] array = list;
-        for (int i = 0; i < array.Length; i++)
+        foreach (UnityEngine.GameObject target in targets)
         {
-            UnityEngine.GameObject gameObject = array[i];
-            if (gameObject != null)
+            if (target != null)
             {
                 // Screen points have y up; the GUI box below flips it with Screen.height - y.
-                UnityEngine.Vector3 vector = UnityEngine.Camera.main.WorldToScreenPoint(gameObject.transform.position);
-                bool flag = false;
-                if (!(vector.x >= hw))
+                UnityEngine.Vector3 point = UnityEngine.Camera.main.WorldToScreenPoint(target.transform.position);
+                bool clamped = false;
+                if (point.x < halfWidth)
                 {
-                    vector.x = hw;
-                    flag = true;
+                    point.x = halfWidth;
+                    clamped = true;
                 }
-                else if (!(vector.x <= (UnityEngine.Screen.width - hw)))
+                else if (point.x > (UnityEngine.Screen.width - halfWidth))
                 {
-                    vector.x = (UnityEngine.Screen.width - hw);
-                    flag = true;
-                }
-
-                if (!(vector.y >= hh))
-                {
-                    vector.y = hh;
-                    flag = true;
-                }
-                else if (!(vector.y <= (UnityEngine.Screen.height - hh)))
-                {
-                    vector.y = (UnityEngine.Screen.height - hh);
-                    flag = true;
+                    point.x = (UnityEngine.Screen.width - halfWidth);
+                    clamped = true;
                 }
 
-                if (flag)
-                    UnityEngine.GUI.Box(new UnityEngine.Rect((vector.x - (w * 0.5f)), (UnityEngine.Screen.height - vector.y - (h * 0.5f)), w, h), UnityEngine.GUIContent.none, style);
+                if (point.y < halfHeight)
+                {
+                    point.y = halfHeight;
+                    clamped = true;
+                }
+                else if (point.y > (UnityEngine.Screen.height - halfHeight))
+                {
+                    point.y = (UnityEngine.Screen.height - halfHeight);
+                    clamped = true;
+                }
+
+                if (clamped)
+                    UnityEngine.GUI.Box(new UnityEngine.Rect((point.x - (width * 0.5f)), (UnityEngine.Screen.height - point.y - (height * 0.5f)), width, height), UnityEngine.GUIContent.none, style);
             }
         }
     }
