@@ -7,21 +7,20 @@ public class HunterZombieExtension : MonoBehaviour
 	public float fast;
 	public float slow;
 	
-	private TestZombie _this;
+	private TestZombie zombie;
 	private bool hunting;
 	
 	private GameObject model;
 	
 	public virtual void Awake ()
 	{
-		_this = ((TestZombie)(gameObject.GetComponent(typeof(TestZombie))));
+		zombie = (TestZombie)gameObject.GetComponent(typeof(TestZombie));
 		model = transform.Find("Model").gameObject;
 	}
 	
 	public virtual void Update ()
 	{
-		Vector2 dir = _this.getDir();
-		Vector3 next = _this.getNextTile();
+		Vector2 dir = zombie.getDir();
 		var zombiePos = new Vector2(gameObject.transform.position.x, gameObject.transform.position.y);
 		zombiePos.x = Mathf.Round(zombiePos.x);
 		zombiePos.y = Mathf.Round(zombiePos.y);
@@ -55,7 +54,7 @@ public class HunterZombieExtension : MonoBehaviour
 				if (model.animation["Walk"].enabled)
 					model.animation.CrossFade("Hunt", 0.2f);
 			} 
-			else if (!_this.hasException()) {
+			else if (!zombie.hasException()) {
 				hunting = false;
 				gameObject.SendMessage("setSpeed", slow);
 				if (model.animation["Hunt"].enabled)

@@ -27,7 +27,7 @@ public class MissionBriefing : UnityEngine.MonoBehaviour
 
         if (showing)
             if (UnityEngine.Input.anyKey)
-                if (!((UnityEngine.Time.realtimeSinceStartup - timeStamp) < duration))
+                if ((UnityEngine.Time.realtimeSinceStartup - timeStamp) >= duration)
                 {
                     showing = false;
                     ((UnityEngine.Canvas) gameObject.GetComponent(typeof(UnityEngine.Canvas))).enabled = false;

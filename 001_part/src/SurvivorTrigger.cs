@@ -13,7 +13,7 @@ public class SurvivorTrigger : MonoBehaviour
 	public virtual void Awake()
 	{
 		mov = (FollowMovement)gameObject.GetComponent(typeof(FollowMovement));
-		sign = ((transform.Find("SurvivorSign").transform.Find("Model")).gameObject);
+		sign = transform.Find("SurvivorSign").Find("Model").gameObject;
 	}
 	
 	public virtual void OnTriggerEnter2D (Collider2D coll)

@@ -17,10 +17,10 @@ public class TextureTiling : UnityEngine.MonoBehaviour
         UnityEngine.Vector2[] uv = mesh.uv;
         for (int i = 0; i < uv.Length; i++)
         {
-            if (!(uv[i].x <= 0.99f))
+            if (uv[i].x > 0.99f)
                 uv[i].x = tiling.x;
 
-            if (!(uv[i].y <= 0.99f))
+            if (uv[i].y > 0.99f)
                 uv[i].y = tiling.y;
         }
         mesh.uv = uv;

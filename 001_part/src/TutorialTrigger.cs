@@ -37,7 +37,7 @@ public class TutorialTrigger : MonoBehaviour
         imgColor.a = Mathf.Lerp(0, 1, (Time.realtimeSinceStartup - lastActivation) * 3);
         img.color = imgColor;
         // The key press is ignored until minDuration real seconds have passed since activation.
-        if (triggered && !(Time.realtimeSinceStartup - lastActivation < minDuration))
+        if (triggered && Time.realtimeSinceStartup - lastActivation >= minDuration)
             if (Input.anyKey)
             {
                 ((Canvas)message.GetComponent(typeof(Canvas))).enabled = false;

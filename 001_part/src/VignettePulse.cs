@@ -22,7 +22,6 @@ public class VignettePulse : MonoBehaviour
 
     public virtual void Update()
     {
-        float scale;
         if (Player._this.oxygen < 0.35f)
         {
             img.color = new Color(img.color.r, img.color.g, img.color.b, Mathf.Lerp(img.color.a, 1, Time.deltaTime));
@@ -33,12 +32,10 @@ public class VignettePulse : MonoBehaviour
         }
 
         // Scale runs from 1 to 1+amt; realtime keeps it pulsing while the game is paused.
-        scale = 1 + ((1 + Mathf.Sin(Time.realtimeSinceStartup * speed)) / 2) * amt;
+        float scale = 1 + ((1 + Mathf.Sin(Time.realtimeSinceStartup * speed)) / 2) * amt;
 
-        float x = size.x * scale;
-        trans.sizeDelta = new Vector2(x, trans.sizeDelta.y);
-        float y = size.y * scale;
-        trans.sizeDelta = new Vector2(trans.sizeDelta.x, y);
+        trans.sizeDelta = new Vector2(size.x * scale, trans.sizeDelta.y);
+        trans.sizeDelta = new Vector2(trans.sizeDelta.x, size.y * scale);
     }
 
     public virtual void Main()
