@@ -186,9 +186,9 @@ public class HUD : UnityEngine.MonoBehaviour
         color.a = damageIndicatorAlpha;
         UnityEngine.GUI.color = color;
         UnityEngine.GUI.Box(new UnityEngine.Rect(x, y, (width - widthShrink), (height - heightShrink)), UnityEngine.GUIContent.none, damageIndicatorStyle);
-        UnityEngine.Color color2 = UnityEngine.GUI.color;
-        color2.a = 1;
-        UnityEngine.GUI.color = color2;
+        color = UnityEngine.GUI.color;
+        color.a = 1;
+        UnityEngine.GUI.color = color;
         height = (UnityEngine.Screen.height / 8);
         // Icon width keeps the shopping texture's aspect; every objective icon is sized by it.
         width = ((height / objShoppingTextureFull.height) * objShoppingTextureFull.width);

@@ -10,7 +10,7 @@ public class ObjectiveCollect : MonoBehaviour
 	public GameObject[] triggers;
 	public string[] appearances;
 	
-	private int num;
+	private int remaining;
 	
 	private bool completed;
 	
@@ -23,7 +23,7 @@ public class ObjectiveCollect : MonoBehaviour
 	public virtual void Awake ()
 	{
 		_this = this;
-		num = collectibles.Length;
+		remaining = collectibles.Length;
 	}
 	
 	/// <summary>
@@ -35,13 +35,13 @@ public class ObjectiveCollect : MonoBehaviour
 		if (!completed) {
 			for (int i = 0; i < collectibles.Length; i++) {
 				if (collectibles[i] == obj) {
-					num--;
+					remaining--;
 					collectibles[i] = null;
 				}
 			}
 			
-			// With no collectibles, num starts at 0 and the first check completes the objective.
-			if (num == 0) {
+			// With no collectibles, remaining starts at 0 and the first check completes the objective.
+			if (remaining == 0) {
 				completed = true;
 				complete();
 			}
